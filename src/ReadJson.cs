@@ -123,6 +123,54 @@ public class P_SpawnTable{
         }
     }
 }
+public class Index{
+    public int row;
+    public int col;
+}
+public class P_Object{
+    public int row_Object;
+    public int col_Object;
+    public string type_Object;
+    public int data_Object;
+    public string color_Object;
+    public string modifierType_Object;
+}
+public class P_Goal_Object{
+    public string type_Goal_Object;
+    public string object_type_Goal_Object;
+    public string color_Goal_Object;
+    public int value_Goal_Object;
+}
+public class P_Conveyor_Belt{
+    public string type_Conveyor_Belt;
+    public int to_column;
+    public int from_column;
+    public int to_row;
+    public int from_row;
+}
+public class P_Conveyor{
+    public int row_Conveyor;
+    public int column_Conveyor;
+    public string type_Conveyor;
+    public string data_Conveyor;
+}
+public class P_Color_Grid{
+    public int row_Color_Grid;
+    public int column_Color_Grid;
+    public string color_Color_Grid;
+}
+public class P_Popsicle{
+    public int row_Popsicle;
+    public int col_Popsicle;
+    public string type_Popsicle;
+    public string data_Popsicle;
+}
+public class P_Portal{
+    public int row;
+    public int colum;
+    public int data;
+    public string type;
+}
 /// <summary>
 /// Reads one level from the root JSON and writes every result into the static Contance fields.
 /// </summary>

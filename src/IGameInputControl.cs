@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public interface IGameInputControl
+{
+    void UpdateInput(Vector2 position, GameObject obj, GameEnum.InputState state);
+}
