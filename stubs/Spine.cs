@@ -8,7 +8,6 @@ namespace Spine
     {
         public string Name;
         public bool Loop;
-        public float Delay;
         public TrackEntry Next;
     }
 
@@ -27,13 +26,13 @@ namespace Spine
             return tracks[trackIndex] = new TrackEntry { Name = animationName, Loop = loop };
         }
 
-        /// <summary>Queues the animation after the last one on the track.</summary>
+        /// <summary>Queues the animation after the last one on the track; the delay is not kept.</summary>
         public TrackEntry AddAnimation(int trackIndex, string animationName, bool loop, float delay)
         {
             TrackEntry last = GetCurrent(trackIndex);
             if (last == null) return SetAnimation(trackIndex, animationName, loop);
             while (last.Next != null) last = last.Next;
-            return last.Next = new TrackEntry { Name = animationName, Loop = loop, Delay = delay };
+            return last.Next = new TrackEntry { Name = animationName, Loop = loop };
         }
     }
 }
