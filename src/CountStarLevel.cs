@@ -46,9 +46,8 @@ public class CountStarLevel : MonoBehaviour
         Contance.SCORE += score;
         if (Contance.GAME_WIN)
         {
-            int levelprogress = m_dataLoader.UserProgress.LastLevel;
             // LastLevel only ever rises and is saved only when it does.
-            if (Contance.NUMBER_LEVEL > levelprogress)
+            if (Contance.NUMBER_LEVEL > m_dataLoader.UserProgress.LastLevel)
             {
                 m_dataLoader.UserProgress.LastLevel = Contance.NUMBER_LEVEL;
                 m_dataLoader.SaveUserProgress(null);
