@@ -60,7 +60,7 @@ public class CountStarLevel : MonoBehaviour
         // 1000, 200 points add 0.07.
         if (Contance.SCORE < Contance.SCORES[0])
         {
-            ProgressStar.fillAmount += ((float)score / (float)Contance.SCORES[0] * (0.35f));
+            ProgressStar.fillAmount += ((float)score / Contance.SCORES[0] * (0.35f));
         }else if(Contance.SCORE <= Contance.SCORES[1])
         {
             star1.SetActive(true);
@@ -70,11 +70,11 @@ public class CountStarLevel : MonoBehaviour
                 Singleton<SoundController>.Instance.effStarPlay();
                 s1 = true;
             }
-            ProgressStar.fillAmount += ( (float)score / (float)(Contance.SCORES[1]- Contance.SCORES[0]) * 0.35f);
+            ProgressStar.fillAmount += ( (float)score / (Contance.SCORES[1]- Contance.SCORES[0]) * 0.35f);
         }
         else if (Contance.SCORE <= Contance.SCORES[2])
         {
-            ProgressStar.fillAmount += ((float)score / (float)(Contance.SCORES[2] - Contance.SCORES[1]) * 0.3f);
+            ProgressStar.fillAmount += ((float)score / (Contance.SCORES[2] - Contance.SCORES[1]) * 0.3f);
             star2.SetActive(true);
             if (!s2)
             {
