@@ -547,16 +547,15 @@ public class ReadJson{
     /// unchanged. The loop body runs at most once because of the break.
     /// </summary>
     Index ReadString(string s) {
-        Index row;
-        row = new Index();
+        Index index;
+        index = new Index();
         while (s!=null)
         {
-            char[] charsToTrim = { '_' };
-            string[] words = s.Split(charsToTrim);
-            row.col = System.Convert.ToInt32(words[0]);
-            row.row = System.Convert.ToInt32(words[1]);
+            string[] words = s.Split('_');
+            index.col = System.Convert.ToInt32(words[0]);
+            index.row = System.Convert.ToInt32(words[1]);
             break;
         }
-        return row;
+        return index;
     } 
 }
